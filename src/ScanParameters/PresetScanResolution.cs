@@ -58,7 +58,7 @@ namespace ScanParameters
 			}
 		}
 
-		public override global::Brimeto.Brasatec.Interfaces.Scanner.ResolutionType ResolutionType => global::Brimeto.Brasatec.Interfaces.Scanner.ResolutionType.ResolutionType_Preset;
+		public override global::Brimeto.Brasatec.Interfaces.Scanner.ResolutionType ResolutionType => global::Brimeto.Brasatec.Interfaces.Scanner.ResolutionType.PresetAngles;
 
 		bool IEquatable<IScanResolution>.Equals(IScanResolution other)
 		{

@@ -151,7 +151,7 @@ namespace ScanParameters
         case ResolutionTypeProxy.ResolutionType_Speed:
           return new SpeedResolution(proxy);
         case ResolutionTypeProxy.ResolutionType_TimeBased:
-          return new SpatialResolution(proxy);
+          return new TimeBasedResolution(proxy);
       }
       // this point should never be reached!
       throw new ArgumentOutOfRangeException();

@@ -1,5 +1,3 @@
-using Android.OS;
-using Android.Runtime;
 using System;
 using System.Runtime.InteropServices;
 using Brimeto.Brasatec.DriverProxy.Common.Wrapper;

@@ -1,5 +1,3 @@
-using Android.OS;
-using Android.Runtime;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

@@ -8,7 +8,8 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Wrapper
 		PresetType_Coarse = 0,
 		PresetType_Standard,
 		PresetType_Fine,
-        PresetType_SuperFine
+        PresetType_SuperFine,
+        PresetType_Low
     }
 
     public enum ResolutionTypeProxy
@@ -37,8 +38,8 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Wrapper
     };
 
     /// <summary>
-    /// Only the two formats with luminance are turned into points; coordinates alone give no
-    /// points.
+    /// Coordinates alone give plain Cartesian points; the two other formats add luminance, and
+    /// colour.
     /// </summary>
     public enum PointFormatTypeProxy
     {

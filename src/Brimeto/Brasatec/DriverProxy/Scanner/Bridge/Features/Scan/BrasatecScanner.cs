@@ -122,10 +122,16 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Bridge.Features.Scan
             {
                 foreach (var pointProxy in scanDataUpdate)
                 {
-                    // Plain Cartesian points match no case and yield nothing, so a batch in that
-                    // format produces an empty sequence.
+                    // Each format yields its own point class; plain Cartesian points carry the
+                    // position alone.
                     switch (scanDataUpdatePointFormatType)
                     {
+                        case PointFormatTypeProxy.PointFormat_CartesianCoordinates:
+                            {
+                                var posProxy = I3DPointProxy.getCartesian3DPoint(pointProxy);
+                                yield return new Cartesian3DPoint(posProxy.getX(), posProxy.getY(), posProxy.getZ());
+                            }
+                            break;
                         case PointFormatTypeProxy.PointFormat_CartesianCoordinatesAndLuminance:
                             {
                                 var posProxy = I3DPointProxy.getCartesian3DPoint(pointProxy);

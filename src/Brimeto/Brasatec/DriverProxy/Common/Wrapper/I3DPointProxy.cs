@@ -1,0 +1,48 @@
+namespace Brimeto.Brasatec.DriverProxy.Common.Wrapper {
+
+using System;
+using System.Runtime.InteropServices;
+using ScanParameters;
+
+public class I3DPointProxy : I2DPointProxy {
+  private HandleRef swigCPtr;
+
+  internal I3DPointProxy(IntPtr cPtr, bool cMemoryOwn) : base(ScannerNative.I3DPointProxy_SWIGUpcast(cPtr), cMemoryOwn) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  internal static HandleRef getCPtr(I3DPointProxy obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+
+  ~I3DPointProxy() {
+    Dispose();
+  }
+
+  public override void Dispose() {
+    lock(this) {
+      if (swigCPtr.Handle != IntPtr.Zero) {
+        if (swigCMemOwn) {
+          swigCMemOwn = false;
+          ScannerNative.delete_I3DPointProxy(swigCPtr);
+        }
+        swigCPtr = new HandleRef(null, IntPtr.Zero);
+      }
+      GC.SuppressFinalize(this);
+      base.Dispose();
+    }
+  }
+
+  /// <summary>
+  /// A non-owning view of iObj as a Cartesian point; null when it is not one.
+  /// </summary>
+  public static Cartesian3DPointProxy getCartesian3DPoint(I3DPointProxy iObj) {
+    IntPtr cPtr = ScannerNative.I3DPointProxy_getCartesian3DPoint(I3DPointProxy.getCPtr(iObj));
+    Cartesian3DPointProxy ret = (cPtr == IntPtr.Zero) ? null : new Cartesian3DPointProxy(cPtr, false);
+    if (ScannerNative.NativePendingException.Pending) throw ScannerNative.NativePendingException.Retrieve();
+    return ret;
+  }
+
+}
+
+}

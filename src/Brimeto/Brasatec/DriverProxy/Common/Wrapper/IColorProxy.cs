@@ -1,0 +1,49 @@
+namespace Brimeto.Brasatec.DriverProxy.Common.Wrapper {
+
+using System;
+using System.Runtime.InteropServices;
+using ScanParameters;
+
+public class IColorProxy : IDisposable {
+  private HandleRef swigCPtr;
+  protected bool swigCMemOwn;
+
+  internal IColorProxy(IntPtr cPtr, bool cMemoryOwn) {
+    swigCMemOwn = cMemoryOwn;
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  internal static HandleRef getCPtr(IColorProxy obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+
+  ~IColorProxy() {
+    Dispose();
+  }
+
+  public virtual void Dispose() {
+    lock(this) {
+      if (swigCPtr.Handle != IntPtr.Zero) {
+        if (swigCMemOwn) {
+          swigCMemOwn = false;
+          ScannerNative.delete_IColorProxy(swigCPtr);
+        }
+        swigCPtr = new HandleRef(null, IntPtr.Zero);
+      }
+      GC.SuppressFinalize(this);
+    }
+  }
+
+  /// <summary>
+  /// A non-owning view of iObj as an RGB colour; null when it is not one.
+  /// </summary>
+  public static IRGBColorModelProxy getRGBColorModel(IColorProxy iObj) {
+    IntPtr cPtr = ScannerNative.IColorProxy_getRGBColorModel(IColorProxy.getCPtr(iObj));
+    IRGBColorModelProxy ret = (cPtr == IntPtr.Zero) ? null : new IRGBColorModelProxy(cPtr, false);
+    if (ScannerNative.NativePendingException.Pending) throw ScannerNative.NativePendingException.Retrieve();
+    return ret;
+  }
+
+}
+
+}

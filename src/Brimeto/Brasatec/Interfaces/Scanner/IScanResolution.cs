@@ -1,0 +1,7 @@
+namespace Brimeto.Brasatec.Interfaces.Scanner
+{
+    public interface IScanResolution
+    {
+        ResolutionType ResolutionType { get; }
+    }
+}

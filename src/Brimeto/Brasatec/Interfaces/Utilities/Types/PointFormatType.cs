@@ -1,0 +1,9 @@
+namespace Brimeto.Brasatec.Interfaces.Utilities.Types
+{
+    public enum PointFormatType
+    {
+        CartesianCoordinates,
+        CartesianCoordinatesAndLuminance,
+        CartesianCoordinatesLuminanceRGB
+    }
+}
