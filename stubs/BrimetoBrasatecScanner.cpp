@@ -333,15 +333,11 @@ API void delete_Cartesian3DPointProxy(Cartesian3DPoint *p) { delete p; }
 API double Cartesian3DPointProxy_getX(Cartesian3DPoint *p) { return p->x; }
 API double Cartesian3DPointProxy_getY(Cartesian3DPoint *p) { return p->y; }
 API double Cartesian3DPointProxy_getZ(Cartesian3DPoint *p) { return p->z; }
-API void delete_ILuminanceProxy(ILuminance *p) { delete p; }
 API OneByteLuminance *ILuminanceProxy_getOneByteLuminance(ILuminance *p) { return dynamic_cast<OneByteLuminance *>(p); }
 API ILuminance *OneByteLuminanceProxy_SWIGUpcast(OneByteLuminance *p) { return p; }
-API void delete_OneByteLuminanceProxy(OneByteLuminance *p) { delete p; }
 API unsigned char OneByteLuminanceProxy_getLuminance(OneByteLuminance *p) { return p->value; }
-API void delete_IColorProxy(IColor *p) { delete p; }
 API RGBColorModel *IColorProxy_getRGBColorModel(IColor *p) { return dynamic_cast<RGBColorModel *>(p); }
 API IColor *IRGBColorModelProxy_SWIGUpcast(RGBColorModel *p) { return p; }
-API void delete_IRGBColorModelProxy(RGBColorModel *p) { delete p; }
 API unsigned char IRGBColorModelProxy_getRed(RGBColorModel *p) { return p->red; }
 API unsigned char IRGBColorModelProxy_getGreen(RGBColorModel *p) { return p->green; }
 API unsigned char IRGBColorModelProxy_getBlue(RGBColorModel *p) { return p->blue; }

@@ -94,15 +94,11 @@ namespace ScanParameters
     [DllImport(Lib)] public static extern double Cartesian3DPointProxy_getX(HandleRef jarg1);
     [DllImport(Lib)] public static extern double Cartesian3DPointProxy_getY(HandleRef jarg1);
     [DllImport(Lib)] public static extern double Cartesian3DPointProxy_getZ(HandleRef jarg1);
-    [DllImport(Lib)] public static extern void delete_ILuminanceProxy(HandleRef jarg1);
     [DllImport(Lib)] public static extern IntPtr ILuminanceProxy_getOneByteLuminance(HandleRef jarg1);
     [DllImport(Lib)] public static extern IntPtr OneByteLuminanceProxy_SWIGUpcast(IntPtr jarg1);
-    [DllImport(Lib)] public static extern void delete_OneByteLuminanceProxy(HandleRef jarg1);
     [DllImport(Lib)] public static extern byte OneByteLuminanceProxy_getLuminance(HandleRef jarg1);
-    [DllImport(Lib)] public static extern void delete_IColorProxy(HandleRef jarg1);
     [DllImport(Lib)] public static extern IntPtr IColorProxy_getRGBColorModel(HandleRef jarg1);
     [DllImport(Lib)] public static extern IntPtr IRGBColorModelProxy_SWIGUpcast(IntPtr jarg1);
-    [DllImport(Lib)] public static extern void delete_IRGBColorModelProxy(HandleRef jarg1);
     [DllImport(Lib)] public static extern byte IRGBColorModelProxy_getRed(HandleRef jarg1);
     [DllImport(Lib)] public static extern byte IRGBColorModelProxy_getGreen(HandleRef jarg1);
     [DllImport(Lib)] public static extern byte IRGBColorModelProxy_getBlue(HandleRef jarg1);

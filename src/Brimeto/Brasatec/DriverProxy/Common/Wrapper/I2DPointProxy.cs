@@ -43,7 +43,7 @@ public class I2DPointProxy : IDisposable {
   /// </summary>
   public static ILuminanceProxy getLuminance(I2DPointProxy iObj) {
     IntPtr cPtr = ScannerNative.I2DPointProxy_getLuminance(I2DPointProxy.getCPtr(iObj));
-    ILuminanceProxy ret = (cPtr == IntPtr.Zero) ? null : new ILuminanceProxy(cPtr, false);
+    ILuminanceProxy ret = (cPtr == IntPtr.Zero) ? null : new ILuminanceProxy(cPtr);
     if (ScannerNative.NativePendingException.Pending) throw ScannerNative.NativePendingException.Retrieve();
     return ret;
   }
@@ -53,7 +53,7 @@ public class I2DPointProxy : IDisposable {
   /// </summary>
   public static IColorProxy getColor(I2DPointProxy iObj) {
     IntPtr cPtr = ScannerNative.I2DPointProxy_getColor(I2DPointProxy.getCPtr(iObj));
-    IColorProxy ret = (cPtr == IntPtr.Zero) ? null : new IColorProxy(cPtr, false);
+    IColorProxy ret = (cPtr == IntPtr.Zero) ? null : new IColorProxy(cPtr);
     if (ScannerNative.NativePendingException.Pending) throw ScannerNative.NativePendingException.Retrieve();
     return ret;
   }

@@ -4,12 +4,10 @@ using System;
 using System.Runtime.InteropServices;
 using ScanParameters;
 
-public class IColorProxy : IDisposable {
+public class IColorProxy {
   private HandleRef swigCPtr;
-  protected bool swigCMemOwn;
 
-  internal IColorProxy(IntPtr cPtr, bool cMemoryOwn) {
-    swigCMemOwn = cMemoryOwn;
+  internal IColorProxy(IntPtr cPtr) {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
@@ -17,29 +15,12 @@ public class IColorProxy : IDisposable {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
 
-  ~IColorProxy() {
-    Dispose();
-  }
-
-  public virtual void Dispose() {
-    lock(this) {
-      if (swigCPtr.Handle != IntPtr.Zero) {
-        if (swigCMemOwn) {
-          swigCMemOwn = false;
-          ScannerNative.delete_IColorProxy(swigCPtr);
-        }
-        swigCPtr = new HandleRef(null, IntPtr.Zero);
-      }
-      GC.SuppressFinalize(this);
-    }
-  }
-
   /// <summary>
   /// A non-owning view of iObj as an RGB colour; null when it is not one.
   /// </summary>
   public static IRGBColorModelProxy getRGBColorModel(IColorProxy iObj) {
     IntPtr cPtr = ScannerNative.IColorProxy_getRGBColorModel(IColorProxy.getCPtr(iObj));
-    IRGBColorModelProxy ret = (cPtr == IntPtr.Zero) ? null : new IRGBColorModelProxy(cPtr, false);
+    IRGBColorModelProxy ret = (cPtr == IntPtr.Zero) ? null : new IRGBColorModelProxy(cPtr);
     if (ScannerNative.NativePendingException.Pending) throw ScannerNative.NativePendingException.Retrieve();
     return ret;
   }

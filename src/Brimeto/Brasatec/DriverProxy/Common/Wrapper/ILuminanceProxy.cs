@@ -4,12 +4,10 @@ using System;
 using System.Runtime.InteropServices;
 using ScanParameters;
 
-public class ILuminanceProxy : IDisposable {
+public class ILuminanceProxy {
   private HandleRef swigCPtr;
-  protected bool swigCMemOwn;
 
-  internal ILuminanceProxy(IntPtr cPtr, bool cMemoryOwn) {
-    swigCMemOwn = cMemoryOwn;
+  internal ILuminanceProxy(IntPtr cPtr) {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
@@ -17,29 +15,12 @@ public class ILuminanceProxy : IDisposable {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
 
-  ~ILuminanceProxy() {
-    Dispose();
-  }
-
-  public virtual void Dispose() {
-    lock(this) {
-      if (swigCPtr.Handle != IntPtr.Zero) {
-        if (swigCMemOwn) {
-          swigCMemOwn = false;
-          ScannerNative.delete_ILuminanceProxy(swigCPtr);
-        }
-        swigCPtr = new HandleRef(null, IntPtr.Zero);
-      }
-      GC.SuppressFinalize(this);
-    }
-  }
-
   /// <summary>
   /// A non-owning view of iObj as a one-byte luminance; null when it is not one.
   /// </summary>
   public static OneByteLuminanceProxy getOneByteLuminance(ILuminanceProxy iObj) {
     IntPtr cPtr = ScannerNative.ILuminanceProxy_getOneByteLuminance(ILuminanceProxy.getCPtr(iObj));
-    OneByteLuminanceProxy ret = (cPtr == IntPtr.Zero) ? null : new OneByteLuminanceProxy(cPtr, false);
+    OneByteLuminanceProxy ret = (cPtr == IntPtr.Zero) ? null : new OneByteLuminanceProxy(cPtr);
     if (ScannerNative.NativePendingException.Pending) throw ScannerNative.NativePendingException.Retrieve();
     return ret;
   }

@@ -7,30 +7,12 @@ using ScanParameters;
 public class IRGBColorModelProxy : IColorProxy {
   private HandleRef swigCPtr;
 
-  internal IRGBColorModelProxy(IntPtr cPtr, bool cMemoryOwn) : base(ScannerNative.IRGBColorModelProxy_SWIGUpcast(cPtr), cMemoryOwn) {
+  internal IRGBColorModelProxy(IntPtr cPtr) : base(ScannerNative.IRGBColorModelProxy_SWIGUpcast(cPtr)) {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
   internal static HandleRef getCPtr(IRGBColorModelProxy obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
-  }
-
-  ~IRGBColorModelProxy() {
-    Dispose();
-  }
-
-  public override void Dispose() {
-    lock(this) {
-      if (swigCPtr.Handle != IntPtr.Zero) {
-        if (swigCMemOwn) {
-          swigCMemOwn = false;
-          ScannerNative.delete_IRGBColorModelProxy(swigCPtr);
-        }
-        swigCPtr = new HandleRef(null, IntPtr.Zero);
-      }
-      GC.SuppressFinalize(this);
-      base.Dispose();
-    }
   }
 
   public byte getRed() {

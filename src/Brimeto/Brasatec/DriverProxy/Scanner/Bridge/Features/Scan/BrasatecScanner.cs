@@ -20,6 +20,8 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Bridge.Features.Scan
     /// </summary>
     public class BrasatecScanner : BrasatecScannerBase
     {
+        // Owns the driver's device, so it must live as long as this scanner.
+        private readonly IBrasatecInterfaceProxy _interfaceProxy;
         private readonly IBrasatecScannerProxy _scannerProxy;
         private readonly ListenerBridgeContainer<ScanProgressEventArgs, ProgressListener> _scanProgressContainer;
         private readonly ListenerBridgeContainer<ScanStateChangeEventArgs, StateListener> _scanStateContainer;
@@ -30,6 +32,7 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Bridge.Features.Scan
         {
             // The scanner proxy is taken from the generic interface proxy once and reused for
             // every command and listener registration.
+            _interfaceProxy = proxy;
             _scannerProxy = IBrasatecScannerProxy.getBrasatecScanner(proxy);
 
             // Each container pairs managed event subscriptions with the native add and remove
