@@ -166,6 +166,8 @@ namespace Brimeto.Brasatec.Scanner.Tests
             Assert.Equal(PointFormatType.CartesianCoordinatesLuminanceRGB, _parameter.PointFormatType);
             Assert.Equal(PointFormatTypeProxy.PointFormat_CartesianCoordinatesLuminanceRGB, Native.getPointFormatType());
             Assert.Equal(path, _parameter.ScanFilePath);
+            Assert.Throws<ArgumentOutOfRangeException>(() => _parameter.PointFormatType = (PointFormatType)99);
+            Assert.Equal(PointFormatType.CartesianCoordinatesLuminanceRGB, _parameter.PointFormatType);
         }
 
         [Fact]

@@ -193,6 +193,9 @@ namespace Brimeto.Brasatec.Scanner.Tests
         public void RemovingTheLastHandlerStopsOnlyThatEvent()
         {
             var log = new ScanLog(_scanner);
+            EventHandler<ScanDataEventArgs> other = (sender, e) => { };
+            _scanner.ScanData += other;
+            _scanner.ScanData -= other;
             // Runs on the sensor's queue after the first progress event, a fixed point in the order.
             _scanner.ScanProgress += (sender, e) => _scanner.ScanData -= log.OnData;
 
@@ -205,6 +208,7 @@ namespace Brimeto.Brasatec.Scanner.Tests
             var events = log.Events;
             var firstProgress = events.FindIndex(e => e is ScanProgressEventArgs);
             var firstIdle = events.FindIndex(e => (e as ScanStateChangeEventArgs)?.ScanState == ScanState.Idle);
+            Assert.IsType<ScanDataEventArgs>(events[firstProgress - 1]);
             Assert.DoesNotContain(events.Skip(firstProgress).Take(firstIdle - firstProgress), e => e is ScanDataEventArgs);
             Assert.Equal(100, events.Take(firstIdle).OfType<ScanProgressEventArgs>().Last().PercentageDone);
             Assert.Contains(events.Skip(firstIdle), e => e is ScanDataEventArgs);

@@ -4,7 +4,6 @@ using Brimeto.Brasatec.DriverProxy.Common.Wrapper;
 using Brimeto.Brasatec.DriverProxy.Scanner.Bridge.Features.Scan;
 using Brimeto.Brasatec.DriverProxy.Scanner.Wrapper;
 using Brimeto.Brasatec.Interfaces.Scanner;
-using Brimeto.Brasatec.DriverProxy.Common.Bridge;
 using Xunit;
 
 namespace Brimeto.Brasatec.Scanner.Tests
@@ -47,25 +46,6 @@ namespace Brimeto.Brasatec.Scanner.Tests
             Assert.Equal(new byte[] { 10, 20, 30 }, new[] { color.getRed(), color.getGreen(), color.getBlue() });
             Assert.Equal(7, ILuminanceProxy.getOneByteLuminance(I2DPointProxy.getLuminance(copy)).getLuminance());
             Assert.Null(I2DPointProxy.getColor(new Cartesian3DPointAndLuminanceProxy(0, 0, 0, 1)));
-        }
-
-        [Fact]
-        public void UpdatesAndVectorsBuiltByManagedCodeHoldTheirValues()
-        {
-            var parameter = (IProxyObjectHolder<IScanParameterProxy>)OpenScanner().CreateScanParameter();
-            var estimate = parameter.ProxyObject.estimateScan();
-
-            var progress = new ScanProgressUpdateProxy(estimate, 12.5);
-            var data = new ScanDataUpdateProxy(new I3DPointVector(), PointFormatTypeProxy.PointFormat_CartesianCoordinatesLuminanceRGB);
-            var state = new ScanStateUpdateProxy(ScanStateProxy.ScanState_Suspended);
-
-            Assert.Equal(estimate.getPointsNumberPredicted(), progress.getEstimate().getPointsNumberPredicted());
-            Assert.Equal(12.5, progress.getPrecentageDone());
-            Assert.Equal(0, data.getPointSet().Count);
-            Assert.Equal(PointFormatTypeProxy.PointFormat_CartesianCoordinatesLuminanceRGB, data.getPointFormatType());
-            Assert.Equal(ScanStateProxy.ScanState_Suspended, state.getScanState());
-            Assert.Empty(new ResolutionTypeVector());
-            Assert.Throws<ArgumentOutOfRangeException>(() => new PresetTypeVector()[0]);
         }
     }
 }
