@@ -122,15 +122,15 @@ namespace Brimeto.Brasatec.Scanner.Tests
             speedProxy.setVerticalSpeed(speedProxy.getVerticalSpeedMax());
             var fast = _parameter.EstimateScan().PointsNumberPredicted;
             _parameter.Resolution = timeBased;
-            var long_ = _parameter.EstimateScan().PointsNumberPredicted;
+            var unlimited = _parameter.EstimateScan().PointsNumberPredicted;
             timeBasedProxy.setTimeLimit(timeBasedProxy.getTimeLimitMin());
-            var short_ = _parameter.EstimateScan();
+            var limited = _parameter.EstimateScan();
 
             Assert.Equal(ResolutionType.Speed, speed.ResolutionType);
             Assert.Equal(ResolutionType.TimeBased, timeBased.ResolutionType);
             Assert.True(fast < slow);
-            Assert.True(short_.PointsNumberPredicted < long_);
-            Assert.True(short_.TimeEstimate.PredictedDuration <= TimeSpan.FromSeconds(timeBasedProxy.getTimeLimitMin()));
+            Assert.True(limited.PointsNumberPredicted < unlimited);
+            Assert.True(limited.TimeEstimate.PredictedDuration <= TimeSpan.FromSeconds(timeBasedProxy.getTimeLimitMin()));
             Assert.Throws<ArgumentOutOfRangeException>(() => speedProxy.setFrequency(speedProxy.getFrequencyMax() + 1));
             Assert.Throws<ArgumentException>(() => _parameter.CreateScanResolution(ResolutionType.PresetSpatials));
         }
