@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Brimeto.Brasatec.DriverCommon;
 using Brimeto.Brasatec.DriverCommon.Interfaces.Scanner;
 using Brimeto.Brasatec.DriverProxy.Common.Wrapper;
 using Brimeto.Brasatec.DriverProxy.Scanner.Bridge.Features.Scan;
+using Brimeto.Brasatec.DriverProxy.Scanner.Wrapper;
 using Brimeto.Brasatec.Interfaces.Scanner;
 using Brimeto.Brasatec.Interfaces.Scanner.Points;
 using Brimeto.Brasatec.Interfaces.Utilities.Point;
@@ -18,11 +20,52 @@ namespace Brimeto.Brasatec.Scanner.Tests
     public class ScanningTests
     {
         private readonly SensorBase _sensor = new SensorBase();
+        private readonly IBrasatecInterfaceProxy _device = new IBrasatecInterfaceProxy();
         private readonly BrasatecScanner _scanner;
 
         public ScanningTests()
         {
-            _scanner = new BrasatecScanner(_sensor, new IBrasatecInterfaceProxy());
+            _scanner = new BrasatecScanner(_sensor, _device);
+        }
+
+        private class DataListener : IScanDataListenerProxy
+        {
+            public override void onScanDataUpdate(ScanDataUpdateProxy scanDataUpdate) { }
+        }
+
+        private class ProgressListener : IScanProgressListenerProxy
+        {
+            public override void onScanProgress(ScanProgressUpdateProxy scanProgressUpdate) { }
+        }
+
+        private class StateListener : IScanStateListenerProxy
+        {
+            public override void onScanStateChange(ScanStateUpdateProxy scanStateUpdate) { }
+        }
+
+        /// <summary>
+        /// Registers listeners whose wrappers become garbage with no finalizer to unregister them.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static List<WeakReference> AddUnreachableListeners(IBrasatecScannerProxy scannerProxy)
+        {
+            var data = new DataListener();
+            var progress = new ProgressListener();
+            var state = new StateListener();
+            scannerProxy.addScanDataListener(data);
+            scannerProxy.addScanProgressListener(progress);
+            scannerProxy.addScanStateListener(state);
+            var listeners = new List<IDisposable> { data, progress, state };
+            listeners.ForEach(GC.SuppressFinalize);
+            return listeners.Select(listener => new WeakReference(listener)).ToList();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static List<WeakReference> DropStateListeners()
+        {
+            var disposed = new StateListener();
+            disposed.Dispose();
+            return new List<WeakReference> { new WeakReference(disposed, true), new WeakReference(new StateListener(), true) };
         }
 
         private class ForeignParameter : IScanParameter
@@ -212,6 +255,39 @@ namespace Brimeto.Brasatec.Scanner.Tests
             Assert.DoesNotContain(events.Skip(firstProgress).Take(firstIdle - firstProgress), e => e is ScanDataEventArgs);
             Assert.Equal(100, events.Take(firstIdle).OfType<ScanProgressEventArgs>().Last().PercentageDone);
             Assert.Contains(events.Skip(firstIdle), e => e is ScanDataEventArgs);
+        }
+
+        [Fact]
+        public void UpdatesForListenersWithoutHandlerOrCollectedAreDropped()
+        {
+            var scannerProxy = IBrasatecScannerProxy.getBrasatecScanner(_device);
+            var plain = new List<IDisposable> { new IScanDataListenerProxy(), new IScanProgressListenerProxy(), new IScanStateListenerProxy() };
+            scannerProxy.addScanDataListener((IScanDataListenerProxy)plain[0]);
+            scannerProxy.addScanProgressListener((IScanProgressListenerProxy)plain[1]);
+            scannerProxy.addScanStateListener((IScanStateListenerProxy)plain[2]);
+            var unreachable = AddUnreachableListeners(scannerProxy);
+            GC.Collect();
+            var log = new ScanLog(_scanner);
+            var parameter = CoarseParameter(PointFormatType.CartesianCoordinates);
+
+            _scanner.StartScan(parameter);
+            log.WaitForState(ScanState.Idle);
+
+            Assert.All(unreachable, listener => Assert.False(listener.IsAlive));
+            Assert.Equal(new[] { ScanState.Starting, ScanState.Running, ScanState.Idle }, log.States);
+            Assert.Equal(parameter.EstimateScan().PointsNumberPredicted, log.PointCount);
+            GC.KeepAlive(plain);
+        }
+
+        [Fact]
+        public void DroppedStateListenersAreFinalizedAndCollected()
+        {
+            var dropped = DropStateListeners();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+
+            Assert.All(dropped, listener => Assert.False(listener.IsAlive));
         }
     }
 }

@@ -108,7 +108,7 @@ public partial class IScanDataListenerProxy : IDisposable {
       }
     }
     // Registers the callback even when no override exists; such callbacks find no entry in
-    // swigDelegates.
+    // swigDelegates and are dropped.
     ScannerNative.SwigDirectorIScanDataListenerProxy_director_connect(swigCPtr, SwigDelegateIScanDataListenerProxy_0Mcs);
   }
 
@@ -116,18 +116,20 @@ public partial class IScanDataListenerProxy : IDisposable {
     var swigDelSet = swigDelegates;
     lock (swigDelSet) {
       swigDelSet.Remove(swigCPtr.Handle);
+      swigGCHandle.Free();
     }
   }
 
   /// <summary>
-  /// Invoked from native code; the indexer throws KeyNotFoundException for an unregistered pointer,
-  /// and gch.Target is null once the wrapper has been collected.
+  /// Invoked from native code; an update for an unregistered pointer, or for a wrapper already
+  /// collected, is dropped.
   /// </summary>
   private static void SwigDirectoronScanDataUpdate(IntPtr cPtr1, IntPtr data) {
     var swigDelSet = swigDelegates;
     lock (swigDelSet) {
-      GCHandle gch = swigDelSet[cPtr1];
-      ((IScanDataListenerProxy)gch.Target).onScanDataUpdate(new ScanDataUpdateProxy(data, false));
+      GCHandle gch;
+      var listener = swigDelSet.TryGetValue(cPtr1, out gch) ? (IScanDataListenerProxy)gch.Target : null;
+      if (listener != null) listener.onScanDataUpdate(new ScanDataUpdateProxy(data, false));
     }
   }
 }

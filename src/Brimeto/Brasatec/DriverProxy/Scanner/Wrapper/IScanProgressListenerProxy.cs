@@ -117,7 +117,8 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Wrapper {
 
     /// <summary>
     /// Native entry point: jproxy selects the registered managed proxy, and jobj is wrapped without
-    /// ownership, so the native side keeps the update.
+    /// ownership, so the native side keeps the update. With no proxy registered, or one already
+    /// collected, the update is dropped.
     /// </summary>
     private static void SwigDirectorMethodonScanProgress(IntPtr jproxy, IntPtr jobj)  {
       System.Runtime.InteropServices.GCHandle gch;
@@ -125,8 +126,8 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Wrapper {
         // The lock is held during the callback, so Dispose on another thread waits until the
         // callback returns.
         System.Threading.Monitor.Enter(swigDirectorReferences);
-        gch = swigDirectorReferences[jproxy];
-        ((IScanProgressListenerProxy)(gch).Target).onScanProgress(new ScanProgressUpdateProxy(jobj, false));
+        var proxy = swigDirectorReferences.TryGetValue(jproxy, out gch) ? (IScanProgressListenerProxy)(gch).Target : null;
+        if (proxy != null) proxy.onScanProgress(new ScanProgressUpdateProxy(jobj, false));
       }
       finally {
         System.Threading.Monitor.Exit(swigDirectorReferences);
@@ -138,6 +139,7 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Wrapper {
     void DirectorCleanupOwned() {
       lock(swigDirectorReferences) {
         swigDirectorReferences.Remove(swigCPtr.Handle);
+        swigGCHandle.Free();
       }
     }
 

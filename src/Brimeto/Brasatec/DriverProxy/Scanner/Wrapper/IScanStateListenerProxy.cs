@@ -90,7 +90,8 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Wrapper
     private void RegisterCallbacks() {
       System.Collections.Generic.Dictionary<IntPtr, GCHandle> lockHandleDictionary = swigCallbacks;
       // Only non-owning instances created internally skip this, so they never receive callbacks.
-      GCHandle handle = GCHandle.Alloc(this);
+      // Weak, so the table alone does not keep the listener alive and its finalizer still runs.
+      GCHandle handle = GCHandle.Alloc(this, GCHandleType.Weak);
       gch = handle;
 
       // Routes callbacks only when a subclass overrides onScanStateChange; otherwise nothing is
@@ -109,6 +110,7 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Wrapper
       System.Collections.Generic.Dictionary<IntPtr, GCHandle> lockHandleDictionary = swigCallbacks;
       lock(lockHandleDictionary) {
         swigCallbacks.Remove(swigCPtr.Handle);
+        gch.Free();
       }
     }
 
@@ -144,10 +146,11 @@ namespace Brimeto.Brasatec.DriverProxy.Scanner.Wrapper
     private static void SwigDirectorIScanStateListenerProxy_onScanStateChange(IntPtr javaPeerSwigRef, IntPtr swigValue) {
       System.Collections.Generic.Dictionary<IntPtr, GCHandle> lockHandleDictionary = swigCallbacks;
       lock(lockHandleDictionary) {
-        // The indexer throws KeyNotFoundException if a callback arrives for a listener with no
-        // override or one already disposed.
-        GCHandle target = swigCallbacks[javaPeerSwigRef];
-        ((IScanStateListenerProxy)target.Target).onScanStateChange(new ScanStateUpdateProxy(swigValue, false));
+        // A callback for a listener with no override, one already disposed or one already
+        // collected is dropped.
+        GCHandle target;
+        var listener = swigCallbacks.TryGetValue(javaPeerSwigRef, out target) ? (IScanStateListenerProxy)target.Target : null;
+        if (listener != null) listener.onScanStateChange(new ScanStateUpdateProxy(swigValue, false));
       }
     }
 
