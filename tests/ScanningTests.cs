@@ -43,19 +43,22 @@ namespace Brimeto.Brasatec.Scanner.Tests
             public override void onScanStateChange(ScanStateUpdateProxy scanStateUpdate) { }
         }
 
+        private static List<IDisposable> AddListeners(IBrasatecScannerProxy scannerProxy,
+            IScanDataListenerProxy data, IScanProgressListenerProxy progress, IScanStateListenerProxy state)
+        {
+            scannerProxy.addScanDataListener(data);
+            scannerProxy.addScanProgressListener(progress);
+            scannerProxy.addScanStateListener(state);
+            return new List<IDisposable> { data, progress, state };
+        }
+
         /// <summary>
         /// Registers listeners whose wrappers become garbage with no finalizer to unregister them.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static List<WeakReference> AddUnreachableListeners(IBrasatecScannerProxy scannerProxy)
         {
-            var data = new DataListener();
-            var progress = new ProgressListener();
-            var state = new StateListener();
-            scannerProxy.addScanDataListener(data);
-            scannerProxy.addScanProgressListener(progress);
-            scannerProxy.addScanStateListener(state);
-            var listeners = new List<IDisposable> { data, progress, state };
+            var listeners = AddListeners(scannerProxy, new DataListener(), new ProgressListener(), new StateListener());
             listeners.ForEach(GC.SuppressFinalize);
             return listeners.Select(listener => new WeakReference(listener)).ToList();
         }
@@ -261,10 +264,7 @@ namespace Brimeto.Brasatec.Scanner.Tests
         public void UpdatesForListenersWithoutHandlerOrCollectedAreDropped()
         {
             var scannerProxy = IBrasatecScannerProxy.getBrasatecScanner(_device);
-            var plain = new List<IDisposable> { new IScanDataListenerProxy(), new IScanProgressListenerProxy(), new IScanStateListenerProxy() };
-            scannerProxy.addScanDataListener((IScanDataListenerProxy)plain[0]);
-            scannerProxy.addScanProgressListener((IScanProgressListenerProxy)plain[1]);
-            scannerProxy.addScanStateListener((IScanStateListenerProxy)plain[2]);
+            var plain = AddListeners(scannerProxy, new IScanDataListenerProxy(), new IScanProgressListenerProxy(), new IScanStateListenerProxy());
             var unreachable = AddUnreachableListeners(scannerProxy);
             GC.Collect();
             var log = new ScanLog(_scanner);
